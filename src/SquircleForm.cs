@@ -530,6 +530,11 @@ namespace SquirclePlugin
                 System.Windows.Forms.MessageBox.Show(TextTranslation.Translate("Accuracy must be > 0.0 "));
                 decision = false;
             }
+            else if (numPts < 1)
+            {
+                System.Windows.Forms.MessageBox.Show(TextTranslation.Translate("Accuracy must be <= 90.0 "));
+                decision = false;
+            }
             if (power <= 0)
             {
                 System.Windows.Forms.MessageBox.Show(TextTranslation.Translate("Power value must be > 0.0 "));
@@ -616,7 +621,7 @@ namespace SquirclePlugin
                     lineY.Add(this.y[i]);
                     st = st + "\nQ4i=" + i;
                 }
-                plotNow = true; // ready to draw
+                plotNow = drawIt; // ready to draw
                 // Only the Plot button redraws; the Make button rebuilds the points without
                 // touching the preview.
                 if (drawIt) { drawShape(); } // just refresh panel
@@ -666,7 +671,8 @@ namespace SquirclePlugin
             Rectangle r = new Rectangle(0, 0, xsize, ysize);
             // clear
             g.FillRectangle(bg, r);
-            if (!plotNow) { return; }
+            bg.Dispose();
+            if (!plotNow) { g.Dispose(); return; }
             // plot
             Pen p;
             p = new Pen(Color.Red, 1);
@@ -680,6 +686,8 @@ namespace SquirclePlugin
                 Point p2 = new Point(x2, y2);
                 g.DrawLine(p, p1, p2);
             }
+            p.Dispose();
+            g.Dispose();
             // Clearing the flag means any later repaint of the panel only blanks it until the
             // shape is plotted again.
             plotNow = false;
