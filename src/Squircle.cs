@@ -21,11 +21,11 @@ namespace SquirclePlugin
             // create tools menu, 
             ToolStripMenuItem item = new ToolStripMenuItem();
             item.Text = TextTranslation.Translate("Squircle Constructor"); // translate the display string
-            item.Click += DigitizePlugin_Click;
+            item.Click += SquirclePlugin_Click;
             ui.Menus.mnuPlugins.DropDownItems.Add(item);
         }
         // called when tool menu is clicked
-        public static void DigitizePlugin_Click(object source, EventArgs ev)
+        public static void SquirclePlugin_Click(object source, EventArgs ev)
         {
             // Each click opens a new modeless form, placed where the last form closed via its
             // Close button.
